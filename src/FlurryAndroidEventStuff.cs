@@ -49,11 +49,10 @@ public class FlurryAndroidEventStuff : MonoBehaviour
 		startedFlurrySession = true;
 	}
 	
-	/// <summary>
-	/// Leaves startedFlurrySession set, so Update never starts another session after a pause.
-	/// </summary>
 	public static void EndFlurrySession()
 	{
+		startedFlurrySession = false;
+		lastTimeEndedSession = Time.time;
 	}
 
 	void OnApplicationPause()

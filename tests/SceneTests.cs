@@ -334,4 +334,16 @@ public class SceneTests : Fresh {
 		Assert.Equal( 1, PlayerPrefs.GetInt( "PAUSECOUNT" ) );
 		Assert.Equal( 1, PlayerPrefs.GetInt( "QUITCOUNT" ) );
 	}
+
+	[Fact]
+	public void AnalyticsSessionRestartsThreeSecondsAfterAPause() {
+		Example scene = Started( "analytics" );
+		scene.Run( "wait:4" );
+		scene.Run( "pause" );
+		Assert.False( FlurryAndroidEventStuff.startedFlurrySession );
+		scene.Run( "wait:2.9" );
+		Assert.Equal( 1, PlayerPrefs.GetInt( "STARTEDFLURRYCOUNT" ) );
+		scene.Run( "wait:0.2" );
+		Assert.Equal( 2, PlayerPrefs.GetInt( "STARTEDFLURRYCOUNT" ) );
+	}
 }
