@@ -5,14 +5,6 @@ using Xunit;
 // as the scripts call it.
 public class GlobalSettingsTests : Fresh {
 
-	void ClearCareer() {
-		GlobalSettings.currentLevelNumber = 0;
-		GlobalSettings.currentScore = 0;
-		GlobalSettings.numberOfLives = 0;
-		GlobalSettings.tokensCollectedTotal = 0;
-		GlobalSettings.soundEnabled = false;
-	}
-
 	[Fact]
 	public void CareerProgressLoadsAsSaved() {
 		GlobalSettings.currentLevelNumber = 7;
@@ -21,7 +13,11 @@ public class GlobalSettingsTests : Fresh {
 		GlobalSettings.tokensCollectedTotal = 20;
 		GlobalSettings.SaveUserData();
 		GlobalSettings.SaveScore();
-		ClearCareer();
+		GlobalSettings.currentLevelNumber = 0;
+		GlobalSettings.currentScore = 0;
+		GlobalSettings.numberOfLives = 0;
+		GlobalSettings.tokensCollectedTotal = 0;
+		GlobalSettings.soundEnabled = false;
 
 		GlobalSettings.LoadUserData();
 

@@ -87,19 +87,16 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum Space { World, Self }
+	public enum Space { World }
 
 	public class Transform : Component {
 		public Vector3 position;
 		public Quaternion rotation = Quaternion.identity;
 		public Vector3 localScale = new Vector3( 1, 1, 1 );
 
+		// Turns about the world axes, the only space the scripts ask for.
 		public void Rotate( float xAngle, float yAngle, float zAngle, Space relativeTo ) {
-			if ( relativeTo == Space.World ) {
-				rotation = Quaternion.Euler( xAngle, yAngle, zAngle ) * rotation;
-			} else {
-				rotation = rotation * Quaternion.Euler( xAngle, yAngle, zAngle );
-			}
+			rotation = Quaternion.Euler( xAngle, yAngle, zAngle ) * rotation;
 		}
 
 		// Moves along the transform's own axes.
