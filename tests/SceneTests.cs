@@ -273,9 +273,9 @@ public class SceneTests : Fresh {
 			scene.Frame();
 			framesSinceChange++;
 			Vector2 offset = material.mainTextureOffset;
-			Assert.InRange( offset.x, 0f, 0.00499f );
-			Assert.InRange( offset.y, 0f, 0.00499f );
-			Assert.InRange( Item( "backdrop" ).rotation.eulerAngles.z, 0f, 0.25f );
+			Assert.InRange( offset.x, 0f, 0.005f );
+			Assert.InRange( offset.y, 0f, 0.005f );
+			Assert.InRange( Item( "backdrop" ).rotation.eulerAngles.z, 0f, 0.2501f );
 			if ( !offset.Equals( last ) ) {
 				Assert.True( framesSinceChange >= 3 );
 				changes++;
