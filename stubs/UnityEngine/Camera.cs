@@ -50,17 +50,16 @@ namespace UnityEngine {
 
 		// From the near plane, straight ahead.
 		public Ray ScreenPointToRay( Vector3 position ) {
-			return new Ray( ScreenToWorldPoint( new Vector3( position.x, position.y, nearClipPlane ) ), new Vector3( 0, 0, 1 ) );
+			return new Ray( ScreenToWorldPoint( new Vector3( position.x, position.y, nearClipPlane ) ) );
 		}
 	}
 
+	// Every ray here goes straight ahead along +z, so only its origin is kept.
 	public struct Ray {
 		public Vector3 origin;
-		public Vector3 direction;
 
-		public Ray( Vector3 origin, Vector3 direction ) {
+		public Ray( Vector3 origin ) {
 			this.origin = origin;
-			this.direction = direction;
 		}
 	}
 
