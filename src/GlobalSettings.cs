@@ -1503,7 +1503,8 @@ public class GlobalSettings
 		PlayerPrefs.SetInt("CURRENT_SCORE", (int)currentScore);
 		
 	
-		currentScoreHash = Md5Sum("" + currentScore + "cog101v2" + GetPhoneUniqueID());
+		// hashed as LoadUserData reads it back: the whole number saved above, as a float
+		currentScoreHash = Md5Sum("" + (float)(int)currentScore + "cog101v2" + GetPhoneUniqueID());
 		PlayerPrefs.SetString("CSCH", currentScoreHash);
 		
 		PlayerPrefs.SetInt("NUMBER_OF_LIVES", numberOfLives);

@@ -53,10 +53,12 @@ public class ModelSpin : MonoBehaviour {
 				}
 
 			} else if (touch.phase == TouchPhase.Ended && staticTouchCount > 0) {
-				// shut off the touch-spin state
+				// shut off the touch-spin state and its speed, so a later touch doesn't spin it again
 				staticTouchCount = 0;
 				// A release right after movement leaves the spin running to coast down.
 				touchSpinActive = false;
+				rotationSpeedX = 0;
+				rotationSpeedY = 0;
 			}
 		}
 

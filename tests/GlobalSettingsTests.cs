@@ -26,6 +26,12 @@ public class GlobalSettingsTests : Fresh {
 		Assert.Equal( 3, GlobalSettings.numberOfLives );
 		Assert.Equal( 20, GlobalSettings.tokensCollectedTotal );
 		Assert.True( GlobalSettings.soundEnabled );
+
+		// A score with a fraction is saved whole and still passes its hash.
+		GlobalSettings.currentScore = 250.5f;
+		GlobalSettings.SaveScore();
+		GlobalSettings.LoadUserData();
+		Assert.Equal( 250, GlobalSettings.currentScore );
 	}
 
 	[Fact]

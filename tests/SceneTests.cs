@@ -319,6 +319,12 @@ public class SceneTests : Fresh {
 		scene.Touch( 480, 380, TouchPhase.Ended );
 		scene.Run( "wait:1" );
 		Assert.Equal( held, Item( "model" ).rotation );
+
+		// A later tap doesn't bring the stopped spin back.
+		scene.Touch( 480, 320, TouchPhase.Began );
+		scene.Touch( 480, 320, TouchPhase.Ended );
+		scene.Run( "wait:1" );
+		Assert.Equal( held, Item( "model" ).rotation );
 	}
 
 	[Fact]
