@@ -231,8 +231,7 @@ public class CutSceneScript : MonoBehaviour {
 	/// This always returns false as written, so the menu music plays whenever sound is enabled.
 	/// </summary>
 	public bool IsIpodMusicPlaying() {
-		bool retVal = false;
-		return retVal;
+		return false;
 	}
 	
 	/// <summary>
@@ -265,8 +264,7 @@ public class CutSceneScript : MonoBehaviour {
 				ShowItem(loadingIcon);
 				// The level number has already moved past the finished level; the "COMPLETE" title
 				// uses the same minus one. So this restarts the level just played.
-				int rld = GlobalSettings.levelSelectCurrentLevelNumber - 1;
-				GlobalSettings.resetStartLevel = rld;
+				GlobalSettings.resetStartLevel = GlobalSettings.levelSelectCurrentLevelNumber - 1;
 		
 				GlobalSettings.ResetLevelSelectGame();
 				
