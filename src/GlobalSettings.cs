@@ -168,7 +168,7 @@ public class GlobalSettings
    public static int DEVICE_RETINA = 2;
    public static int DEVICE_IPAD = 3;
     
-   public static int[] levelScores = new int[48];
+   public static int[] levelScores = new int[numberOfLevels];
    public static string levelScoresText = "";
    public static string levelScoresHash = "";
    private static int resetLevelCount = 0;
@@ -803,8 +803,6 @@ public class GlobalSettings
     
     public static void AddLevelAchievement(int levelNumber, int achievementType)
     {
-    	int currentVal = achievementValues[levelNumber - 1];
-
     	if(!HasAchievement(levelNumber, achievementType))
     	{
     		achievementValues[levelNumber - 1] = achievementValues[levelNumber - 1] + achievementType;
